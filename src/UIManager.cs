@@ -280,6 +280,6 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void DoGetInputs () {
-
+		InputDetection.PS4_Controller = System.Array.IndexOf (Input.GetJoystickNames (), "Wireless Controller") >= 0 ? 1 : 0;
 	}
 }
