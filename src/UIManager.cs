@@ -3,13 +3,13 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Drives pause, help pages and game over. The help page shown at any moment is whichever object
-/// helpObjects points to, so reassign it before calling ShowHelp or HideHelp.
+/// currentHelp points to, so reassign it before calling ShowHelp or HideHelp.
 /// </summary>
 public class UIManager : MonoBehaviour {
 
 	// Var for text. slider and pause items
 	GameObject[] pauseObjects;
-	GameObject helpObjects;
+	GameObject currentHelp;
 	GameObject helpIntro;
 	GameObject helpSpike;
 	GameObject helpTeleport;
@@ -48,34 +48,34 @@ public class UIManager : MonoBehaviour {
 		hidePaused ();
 
 	gameOver = GameObject.FindGameObjectWithTag ("Game Over");
-	// Each help object is hidden through helpObjects. Every tagged object must exist, or HideHelp
+	// Each help object is hidden through currentHelp. Every tagged object must exist, or HideHelp
 	// throws.
-	helpObjects = gameOver;
+	currentHelp = gameOver;
 	HideHelp ();
 
 	helpShield = GameObject.FindGameObjectWithTag ("Help Shield");
-	helpObjects = helpShield;
+	currentHelp = helpShield;
 		HideHelp ();
 
 	helpStorm = GameObject.FindGameObjectWithTag ("Help Storm");
-	helpObjects = helpStorm;
+	currentHelp = helpStorm;
 		HideHelp ();
 		
 	helpFirePit = GameObject.FindGameObjectWithTag ("Help Fire Pit");
-	helpObjects = helpFirePit;
+	currentHelp = helpFirePit;
 		HideHelp ();
 
 	helpTeleport = GameObject.FindGameObjectWithTag ("Help Teleport");
-	helpObjects = helpTeleport;
+	currentHelp = helpTeleport;
 		HideHelp ();
 
 	helpSpike = GameObject.FindGameObjectWithTag ("Help Spike");
-	helpObjects = helpSpike;
+	currentHelp = helpSpike;
 		HideHelp ();
 
 	helpIntro = GameObject.FindGameObjectWithTag ("Help Intro");
 	// The intro page is left visible and stays the current page.
-	helpObjects = helpIntro;
+	currentHelp = helpIntro;
 
 	checkScore = true;
 
@@ -106,7 +106,7 @@ public class UIManager : MonoBehaviour {
 		} else if (GameOver.displayGameOver == true) {
 			// Game over takes the place of pausing until restart, and it keeps time frozen every
 			// frame.
-			helpObjects = gameOver;
+			currentHelp = gameOver;
 			Time.timeScale = 0;
 			ShowHelp();
 			if (Input.GetButtonDown (InputDetection.Restart)) {
@@ -156,31 +156,31 @@ public class UIManager : MonoBehaviour {
 					break;
 				case 1:
 					HideHelp ();
-					helpObjects = helpSpike;
+					currentHelp = helpSpike;
 					ShowHelp ();
 					page ++;
 					break;
 				case 2:
 					HideHelp ();
-					helpObjects = helpTeleport;
+					currentHelp = helpTeleport;
 					ShowHelp ();
 					page ++;
 					break;
 				case 3:
 					HideHelp ();
-					helpObjects = helpFirePit;
+					currentHelp = helpFirePit;
 					ShowHelp ();
 					page ++;
 					break;
 				case 4:
 					HideHelp ();
-					helpObjects = helpStorm;
+					currentHelp = helpStorm;
 					ShowHelp ();
 					page ++;
 					break;
 				case 5:
 					HideHelp ();
-					helpObjects = helpShield;
+					currentHelp = helpShield;
 					ShowHelp ();
 					page ++;
 					break;
@@ -198,31 +198,31 @@ public class UIManager : MonoBehaviour {
 				break;
 			case 2:
 				HideHelp();
-				helpObjects = helpIntro;
+				currentHelp = helpIntro;
 				ShowHelp();
 				page --;
 				break;
 			case 3:
 				HideHelp();
-				helpObjects = helpSpike;
+				currentHelp = helpSpike;
 				ShowHelp();
 				page --;
 				break;
 			case 4:
 				HideHelp();
-				helpObjects = helpTeleport;
+				currentHelp = helpTeleport;
 				ShowHelp();
 				page --;
 				break;
 			case 5:
 				HideHelp();
-				helpObjects = helpFirePit;
+				currentHelp = helpFirePit;
 				ShowHelp();
 				page --;
 				break;
 			case 6:
 				HideHelp();
-				helpObjects = helpStorm;
+				currentHelp = helpStorm;
 				ShowHelp();
 				page --;
 				break;
@@ -247,25 +247,25 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void HideHelp(){
-		helpObjects.SetActive (false);
+		currentHelp.SetActive (false);
 	}
 
 	public void ShowHelp(){
-		helpObjects.SetActive (true);
+		currentHelp.SetActive (true);
 	}
 
 	public void ValidateScore(){
 		if(ScoreManager.currentLevel == 1 && AnnouncementManager.powerAnnouncement > 0)
-		{helpObjects = helpSpike;}
+		{currentHelp = helpSpike;}
 		else if(ScoreManager.currentLevel == 2)
-		{helpObjects = helpTeleport;}
+		{currentHelp = helpTeleport;}
 		else if(ScoreManager.currentLevel == 3)
-		{helpObjects = helpFirePit;}
+		{currentHelp = helpFirePit;}
 		else if(ScoreManager.currentLevel == 4)
-		{helpObjects = helpStorm;}
+		{currentHelp = helpStorm;}
 		else if(ScoreManager.currentLevel == 5)
 		{
-			helpObjects = helpShield;
+			currentHelp = helpShield;
 			checkScore =false;
 			// Page 6 is the shield page, the last one, so Next does nothing more until Back is
 			// pressed.
@@ -276,7 +276,7 @@ public class UIManager : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("GrayOut").SetActive(false);
 		}
 		else 
-		{helpObjects = helpIntro;}
+		{currentHelp = helpIntro;}
 	}
 
 	public void DoGetInputs () {
