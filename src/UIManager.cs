@@ -28,7 +28,7 @@ public class UIManager : MonoBehaviour {
 	public StormController stopStorm;
 
 	//mute
-	AudioSource audioList;
+	AudioSource audioSource;
 
 
 
@@ -43,7 +43,7 @@ public class UIManager : MonoBehaviour {
 		Time.timeScale = 0;
 		universalTime = 1;
 
-		audioList = GetComponent<AudioSource>();
+		audioSource = GetComponent<AudioSource>();
 		pauseObjects = GameObject.FindGameObjectsWithTag ("Pause");
 		hidePaused ();
 
@@ -90,13 +90,13 @@ public class UIManager : MonoBehaviour {
 		//mute
 		if(Input.GetKeyDown(KeyCode.M))
 		{
-			if (audioList.mute) 
+			if (audioSource.mute) 
 			{
-			audioList.mute = false;
+			audioSource.mute = false;
 			}
 			else
 			{
-			audioList.mute = true;
+			audioSource.mute = true;
 			}
 		}
 
