@@ -13,7 +13,7 @@ namespace UnityEngine
 
     public struct Color { }
     public class Sprite { }
-    public enum KeyCode { LeftArrow, RightArrow, UpArrow, DownArrow, M, Escape }
+    public enum KeyCode { LeftArrow, RightArrow, UpArrow, DownArrow, M }
 
     public class Component
     {
@@ -95,8 +95,9 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float timeScale = 1, unscaledDeltaTime = 1f / 60;
-        public static float deltaTime => unscaledDeltaTime * timeScale;
+        // One frame is 1/60 s of game time, scaled by timeScale.
+        public static float timeScale = 1;
+        public static float deltaTime => timeScale / 60;
     }
 
     public static class Application
